@@ -333,10 +333,8 @@ public class GameManager : MonoBehaviour {
 		}
 		else if ( cameraPos_Num > 3) {
 
-			///Resetting cameraPos_Num from 4 to 0
-			cameraPos_Num = 0;
-			// The counter has been set to 0 just above, and this call increments it again, so
-			// wrapping past 3 lands on view 1, not view 0.
+			///Resetting cameraPos_Num to -1, so the call below increments it to view 0
+			cameraPos_Num = -1;
 			ControllCameraPositions ();
 		}
 	}
@@ -527,6 +525,7 @@ public class GameManager : MonoBehaviour {
 			//Unpause
 			AudioListener.pause = false;
 		}
+		soundOn = savingGameData.soundOn;
 	}
 
 	public void MusicToggle() {
@@ -557,6 +556,7 @@ public class GameManager : MonoBehaviour {
 			//Unpause
 			gamePlayBgSound.SetActive (true);
 		}
+		musicOn = savingGameData.musicOn;
 	}
 
 	/// <summary>
@@ -1243,14 +1243,17 @@ public class GameManager : MonoBehaviour {
 		///Otherwise saved data will manage by load all function in savedGameData script///
 		///
 		if (savingGameData.notCallEachTime != true) {
-			savingGameData.musicOn = true;
-			savingGameData.soundOn = true;
+			savingGameData.musicOn = musicOn = true;
+			savingGameData.soundOn = soundOn = true;
 			savingGameData.playWithKeyboard = false;
 			savingGameData.randomTextureOn = true;
 			savingGameData.notCallEachTime = true;
 			savingGameData.SaveData ();
 			savingGameData.LoadSavedData ();
 			ads.Play();
+		}
+		else {
+			callOnStartToMakeEveryThingAccordingToSavedData ();
 		}
 
 
@@ -1260,6 +1263,7 @@ public class GameManager : MonoBehaviour {
 
 
 		// Cast to int, so a stored intensity of 37.8 shows on the slider as 37.
+		vibrationIntensityLong = (long) savingGameData.vibrationIntensityFloat;
 		vibrationValueSlider_gamePlay.value = (int) (savingGameData.vibrationIntensityFloat);
 		playerMoveSpeedSlider_gamePlay.value = savingGameData.playerMoveSpeed;
 		vibrationValueSlider_mainMenu.value = (int) (savingGameData.vibrationIntensityFloat);
@@ -1270,13 +1274,19 @@ public class GameManager : MonoBehaviour {
 	/// To Call On start To Make Every Things According To Saved Data
 	/// </summary>
 	public void callOnStartToMakeEveryThingAccordingToSavedData () {
-		// Each of these calls toggles rather than sets, so it flips the saved sound, music and
-		// keyboard state and updates the icons. Horizontal_Play_Mode always forces horizontal
-		// mode.
+		// The toggles flip their flag, so each flag is flipped first: the toggle then applies the
+		// saved state to the icons, the audio and the music object.
+		savingGameData.soundOn = !savingGameData.soundOn;
 		SoundToggle ();
+		savingGameData.musicOn = !savingGameData.musicOn;
 		MusicToggle ();
+		savingGameData.playWithKeyboard = !savingGameData.playWithKeyboard;
 		PlayWithKeyboard ();
-		Horizontal_Play_Mode ();
+		if (savingGameData.playModeHorizontal) {
+			Horizontal_Play_Mode ();
+		} else {
+			Vertical_Play_Mode ();
+		}
 		vibrationValueSlider_gamePlay.value = (int)(savingGameData.vibrationIntensityFloat);
 		playerMoveSpeedSlider_gamePlay.value = savingGameData.playerMoveSpeed;
 		vibrationValueSlider_mainMenu.value = (int)(savingGameData.vibrationIntensityFloat);
@@ -1289,8 +1299,8 @@ public class GameManager : MonoBehaviour {
 
 	public void ChangingVibrationIntensityAndPlayerMoveSpeed_gamePlaySliders() {
 		savingGameData.vibrationIntensityFloat = vibrationValueSlider_gamePlay.value;
-		// Keeps the long used by Vibrate in step with the saved float; until a slider moves it
-		// stays at its initial value.
+		// Keeps the long used by Vibrate in step with the saved float; on start it is set from the
+		// saved intensity.
 		vibrationIntensityLong = (long)savingGameData.vibrationIntensityFloat;
 		savingGameData.playerMoveSpeed =  (int)playerMoveSpeedSlider_gamePlay.value;
 		// The other screen's sliders are mirrored so both menus show the same values. That change
