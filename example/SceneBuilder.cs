@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// Builds the game's scene in code, as the engine would load it: placeholder objects with the names,
 /// tags, components and field values that the scripts read. Every level is a board with a start on
 /// the left and its hole on the right, so a roll along +x reaches it; levels 1 to 11, 24 and 33
-/// hold the level pieces.
+/// hold the level pieces (the pooled bullets are on level 0).
 /// </summary>
 public class SceneBuilder
 {
@@ -294,14 +294,15 @@ public class SceneBuilder
         shooter.bullet_B2F = bullets[2];
         shooter.bullet_F2B = bullets[3];
 
-        Bullet_Shooter_New pool = With<Bullet_Shooter_New>(Make("Bullet_Shooter_New", levels[4], 1, 0.124f, -0.7f));
+        // Its coroutine starts in Start, which runs once, when the scene loads: level 0 is the one active then.
+        Bullet_Shooter_New pool = With<Bullet_Shooter_New>(Make("Bullet_Shooter_New", levels[0], 1, 0.124f, -0.7f));
         pool.fire_Interval_Time = 0.5f;
-        pool.bullet = Enumerable.Range(0, 3).Select(i => Bullet("Pooled_Bullet_" + i, levels[4], 3, 1, -0.7f)).ToArray();
+        pool.bullet = Enumerable.Range(0, 3).Select(i => Bullet("Pooled_Bullet_" + i, levels[0], 3, 1, -0.7f)).ToArray();
         foreach (GameObject bullet in pool.bullet)
         {
             bullet.SetActive(false);
         }
-        With<BulletResseter>(Trigger("Bullet_Resseter", levels[4], 0, 0.124f, 0, 3, 1, 1.6f)).Initial_Pos_Of_Bullet = pool.gameObject;
+        With<BulletResseter>(Trigger("Bullet_Resseter", levels[0], 0, 0.124f, 0, 3, 1, 1.6f)).Initial_Pos_Of_Bullet = pool.gameObject;
 
         GameObject zoneShooter = Make("DangerZone_Bullet_Shooter", levels[5], 0, 0.124f, 0.8f);
         DangerZone_Bullet_Shooter zoneGun = With<DangerZone_Bullet_Shooter>(zoneShooter);

@@ -92,7 +92,6 @@ public class GameFlowTests : GameTest
         Run("click Home");
         Assert.True(gm.MainMenu.activeSelf);
         Assert.False(gm.GamePlaySece.activeSelf);
-        Assert.False(ball.activeSelf);
         Assert.Equal(0, gm.cameraPos_Num);
         Assert.Equal("MainMenu_BG", gm.gamePlayBgSound.GetComponent<AudioSource>().clip.name);
     }

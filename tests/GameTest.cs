@@ -42,7 +42,7 @@ public abstract class GameTest : IDisposable
     protected void PlayLevel(int level)
     {
         Start(level);
-        Run("click Play", "click Start_Game");
+        Run("click Play", "wait 0.1", "click Start_Game");
     }
 
     /// <summary>Runs frames until the condition holds, failing after the given seconds.</summary>
