@@ -83,7 +83,14 @@ public class Host
                 {
                     return "no button " + words[1] + "\n";
                 }
-                button.Invoke(gm, null);
+                try
+                {
+                    button.Invoke(gm, null);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Engine.Report(e.InnerException);
+                }
                 return "";
             case "set":
                 return Set(words[1], words[2]);

@@ -1262,8 +1262,8 @@ public class GameManager : MonoBehaviour {
 		players [0].SetActive(false);
 
 
-		// Cast to int, so a stored intensity of 37.8 shows on the slider as 37.
 		vibrationIntensityLong = (long) savingGameData.vibrationIntensityFloat;
+		// Cast to int, so a stored intensity of 37.8 shows on the slider as 37.
 		vibrationValueSlider_gamePlay.value = (int) (savingGameData.vibrationIntensityFloat);
 		playerMoveSpeedSlider_gamePlay.value = savingGameData.playerMoveSpeed;
 		vibrationValueSlider_mainMenu.value = (int) (savingGameData.vibrationIntensityFloat);

@@ -407,7 +407,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Report(Exception e)
+        public static void Report(Exception e)
         {
             Console.Error.WriteLine("Script error: " + e);
             Errors.Add(e);
