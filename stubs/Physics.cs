@@ -130,8 +130,7 @@ namespace UnityEngine
         {
             Vector3 c = ball.Center, min = box.Min, max = box.Max;
             float r = ball.Radius;
-            Vector3 closest = new Vector3(Mathf.Clamp(c.x, min.x, max.x), Mathf.Clamp(c.y, min.y, max.y), Mathf.Clamp(c.z, min.z, max.z));
-            Vector3 away = c - closest;
+            Vector3 away = c - Closest(c, box);
             float distance = away.magnitude;
             if (distance >= r)
             {
@@ -174,9 +173,13 @@ namespace UnityEngine
             }
             SphereCollider s = a as SphereCollider ?? (SphereCollider)b;
             BoxCollider box = a as BoxCollider ?? (BoxCollider)b;
-            Vector3 c = s.Center, min = box.Min, max = box.Max;
-            Vector3 closest = new Vector3(Mathf.Clamp(c.x, min.x, max.x), Mathf.Clamp(c.y, min.y, max.y), Mathf.Clamp(c.z, min.z, max.z));
-            return (c - closest).magnitude < s.Radius;
+            return (s.Center - Closest(s.Center, box)).magnitude < s.Radius;
+        }
+
+        static Vector3 Closest(Vector3 c, BoxCollider box)
+        {
+            Vector3 min = box.Min, max = box.Max;
+            return new Vector3(Mathf.Clamp(c.x, min.x, max.x), Mathf.Clamp(c.y, min.y, max.y), Mathf.Clamp(c.z, min.z, max.z));
         }
 
         static void Message((Collider, Collider) pair, string message)
