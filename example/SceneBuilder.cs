@@ -294,7 +294,6 @@ public class SceneBuilder
         shooter.bullet_B2F = bullets[2];
         shooter.bullet_F2B = bullets[3];
 
-        // Its coroutine starts in Start, which runs once, when the scene loads: level 0 is the one active then.
         Bullet_Shooter_New pool = With<Bullet_Shooter_New>(Make("Bullet_Shooter_New", levels[0], 1, 0.124f, -0.7f));
         pool.fire_Interval_Time = 0.5f;
         pool.bullet = Enumerable.Range(0, 3).Select(i => Bullet("Pooled_Bullet_" + i, levels[0], 3, 1, -0.7f)).ToArray();

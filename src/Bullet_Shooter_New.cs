@@ -12,8 +12,8 @@ public class Bullet_Shooter_New : MonoBehaviour
 
     public int firingNum;
 
-    // Use this for initialization
-    void Start()
+    // Starts firing each time its level is shown; hiding the level stops the coroutine.
+    void OnEnable()
     {
         StartCoroutine("Fire_Bullet");
     }

@@ -21,8 +21,8 @@ public class GPS_UFO : MonoBehaviour
 
     private void OnEnable()
     {
-        player = GameObject.Find("Player");
         gm = gameManager.GetComponent<GameManager>();
+        player = gm.players[0];
         StartCoroutine("CathPlayerNow");
         // This is captured once on enable, so the rise always goes to height 0.7 above the spawn
         // point.

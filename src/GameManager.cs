@@ -477,7 +477,7 @@ public class GameManager : MonoBehaviour {
 		//Activating quitting panel,when clicking button from home//
 		sureToQuitPanel.SetActive (true);
 		ChangingScreenSpaceBackgroundTexture ();
-
+		toControllEscape = 1;
 	}
 
 	public void SureToQuit_Yes() {
@@ -641,8 +641,8 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void Controll_The_Leveles_byUpdate() {
 
-		//Make the currentLevel stay between 0 and unlocked levels.
-        currentLevel = Mathf.Clamp (currentLevel, 0, savingGameData.maxWonLevelNum);
+		//Make the currentLevel stay between 0 and unlocked levels, within the levels array.
+        currentLevel = Mathf.Clamp (currentLevel, 0, Mathf.Min (savingGameData.maxWonLevelNum, levels_0_to_100.Length - 1));
 
 		//Activate level and deactivate rest in this loop//
 		//
@@ -738,15 +738,15 @@ public class GameManager : MonoBehaviour {
 		cameraPos_Num = -1;
 			ControllCameraPositions ();
 
-			//Here players[0] will get inactive
-			players [0].SetActive (false);
-
 			//Playing background music for mainMenu
 			//
 			ads.clip = mainMenuBG_AudioClip;
 			ads.Play ();
 
 		Deactivate_And_Reset_Somethings ();
+
+			//Here players[0] will get inactive, after the reset that switches every ball on
+			players [0].SetActive (false);
 	}
 
     /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Rolls its ball by the device tilt, or by the arrow keys when playing with the keyboard, at the
-/// saved move speed.
+/// saved move speed; it pushes nothing while GameManager keeps the balls fixed.
 /// </summary>
 public class Player : MonoBehaviour
 {
@@ -11,16 +11,22 @@ public class Player : MonoBehaviour
     private Rigidbody rb;
     private AudioSource ads;
     private SavingGameData savingGameData;
+    private GameManager gameManager;
 
     void Start()
     {
         rb = GetComponent<Rigidbody>();
         ads = GetComponent<AudioSource>();
         savingGameData = GameObject.Find("GameManager").GetComponent<SavingGameData>();
+        gameManager = savingGameData.GetComponent<GameManager>();
     }
 
     void Update()
     {
+        if (gameManager.keepPlayerFixed)
+        {
+            return;
+        }
         Vector3 direction;
         if (savingGameData.playWithKeyboard)
         {

@@ -22,10 +22,10 @@ public class GameFlowTests : GameTest
     [Fact]
     public void StartGame_PutsTheBallOnTheStartHoldsItOneSecondPlaysGameMusicAndStartsTheTimer()
     {
-        Start(2);
+        Start(99);
         Run("click Play");
         Assert.True(gm.start_Game_Panel.activeSelf);
-        Assert.Equal(2, gm.currentLevel);
+        Assert.Equal(99, gm.currentLevel);
 
         Run("wait 0.5", "tilt 1 0 0", "click Start_Game");
         Assert.Equal(Time.time, gm.startUpTime);
@@ -33,9 +33,15 @@ public class GameFlowTests : GameTest
         Assert.True(ball.activeSelf);
         Assert.Equal("GamePlay_BG", gm.gamePlayBgSound.GetComponent<AudioSource>().clip.name);
         Run("wait 0.9");
-        Assert.True(ball.transform.position.x < -0.47f);
+        AssertNear(new Vector3(-0.5f, 0.124f, 0), ball.transform.position, 0.001f);
         Run("wait 0.5");
         Assert.True(ball.transform.position.x > -0.4f);
+
+        // The last level, won, is played again: the level shown stays within the levels.
+        Run("wait 10", "click Home", "click Play", "wait 0.1", "click Start_Game", "wait 0.1");
+        Assert.Equal(100, saved.maxWonLevelNum);
+        Assert.Equal(99, gm.currentLevel);
+        Assert.True(host.scene.levels[99].activeSelf);
     }
 
     [Fact]
@@ -90,6 +96,7 @@ public class GameFlowTests : GameTest
         Assert.True(gm.keepPlayerFixed);
 
         Run("click Home");
+        Assert.False(ball.activeSelf);
         Assert.True(gm.MainMenu.activeSelf);
         Assert.False(gm.GamePlaySece.activeSelf);
         Assert.Equal(0, gm.cameraPos_Num);
@@ -114,14 +121,17 @@ public class GameFlowTests : GameTest
         Assert.True(gm.sureToQuitPanel.activeSelf);
         Run("key Escape");
         Assert.False(gm.sureToQuitPanel.activeSelf);
+        Run("click QuitGame", "key Escape");
+        Assert.False(gm.sureToQuitPanel.activeSelf);
         Run("click How_To_Play", "key Escape", "click About_Developer", "key Escape", "click Settings", "key Escape");
         Assert.StartsWith("panels: MainMenu\n", Run("show"));
 
         Run("click Play", "key Escape");
         Assert.True(gm.MainMenu.activeSelf);
-        Run("click Play", "click Start_Game", "wait 1.1", "key Escape");
+        Run("click Play", "click Start_Game", "wait 1.1", "key Escape", "tilt 1 0 0", "wait 2");
         Assert.True(gm.gamePlayFunctionsPanel.activeSelf);
         Assert.True(gm.keepPlayerFixed);
+        AssertNear(new Vector3(-0.5f, 0.124f, 0), ball.transform.position, 0.001f);
         Assert.Equal("MainMenu_BG", gm.gamePlayBgSound.GetComponent<AudioSource>().clip.name);
         Run("key Escape");
         Assert.False(gm.gamePlayFunctionsPanel.activeSelf);

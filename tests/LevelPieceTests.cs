@@ -23,8 +23,10 @@ public class LevelPieceTests : GameTest
     [Fact]
     public void PooledBullets_AreSwitchedOnInTurn_AndOneLeavingIsSentBackSwitchedOff()
     {
-        Start();
+        Start(1);
         GameObject[] pool = GameObject.Find("Bullet_Shooter_New").GetComponent<Bullet_Shooter_New>().bullet;
+        // Level 0, shown at load, is left for level 1 and shown again.
+        Run("click Play", "wait 3", "click Start_Level_PreviousLevelSelect");
         WaitUntil(() => pool[0].activeSelf, 1.2f);
         Assert.False(pool[1].activeSelf);
         WaitUntil(() => pool[1].activeSelf, 1.2f);

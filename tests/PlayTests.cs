@@ -139,7 +139,7 @@ public class PlayTests : GameTest
     public void Ufo_RisesChasesAndCatchesTheBall()
     {
         Start(11);
-        Run("click Play", "click Start_Level_PreviousLevelSelect", "wait 0.1", "click Start_Game", "wait 1.1", "click NextLevelSelect", "wait 2.5");
+        Run("click Play", "wait 0.1", "click Start_Game", "wait 2.5");
         GameObject ufo = GameObject.Find("GPS_UFO");
         Assert.Equal(0.7f, ufo.transform.position.y);
 
