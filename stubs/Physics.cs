@@ -70,10 +70,9 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<Collider> colliders = Engine.objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<Collider>()).ToList();
-            foreach (Rigidbody body in Engine.objects.Where(o => o.activeInHierarchy)
-                .Select(o => o.GetComponent<Rigidbody>()).Where(b => !(b is null)).ToList())
+            List<GameObject> active = Engine.objects.Where(o => o.activeInHierarchy).ToList();
+            List<Collider> colliders = active.SelectMany(o => o.components.OfType<Collider>()).ToList();
+            foreach (Rigidbody body in active.Select(o => o.GetComponent<Rigidbody>()).Where(b => !(b is null)))
             {
                 Move(body, dt, colliders);
             }

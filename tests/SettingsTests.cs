@@ -8,6 +8,8 @@ public class SettingsTests : GameTest
 {
     static string Sprite(Component c) { return c.GetComponent<Image>().sprite.name; }
 
+    string SettingsShown() { return Run("show").Split("settings:")[1].Split('\n')[0]; }
+
     [Fact]
     public void Settings_ToggleSoundMusicKeyboardAndPlayMode_MirrorTheSliders_AndSaveThePlayersChoice()
     {
@@ -57,10 +59,10 @@ public class SettingsTests : GameTest
         Start(5);
         Run("click SoundToggle", "click MusicToggle", "click PlayWithKeyboard", "click Vertical_Play_Mode",
             "set Speed_Slider_Settings 150", "set Vibration_Slider_Settings 70", "click SaveData");
-        string before = Run("show").Split("settings:")[1].Split('\n')[0];
+        string before = SettingsShown();
 
         Run("key V");
-        Assert.Equal(before, Run("show").Split("settings:")[1].Split('\n')[0]);
+        Assert.Equal(before, SettingsShown());
         Assert.Contains("highest unlocked: 5", Run("show"));
         Assert.True(AudioListener.pause);
         Assert.False(gm.gamePlayBgSound.activeSelf);
@@ -73,7 +75,7 @@ public class SettingsTests : GameTest
         Assert.Equal(70, gm.vibrationIntensityLong);
 
         host = new Host(2);
-        Assert.Equal(before, Run("show").Split("settings:")[1].Split('\n')[0]);
+        Assert.Equal(before, SettingsShown());
     }
 
     [Fact]
