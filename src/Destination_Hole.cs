@@ -105,6 +105,5 @@ public class Destination_Hole : MonoBehaviour
         yield return new WaitForSeconds(5);
         gm.youWon_Particle_System.enableEmission = false;
 
-        StopCoroutine("ActivateYouWonPanel");
     }
 }

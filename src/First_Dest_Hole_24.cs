@@ -96,7 +96,6 @@ public class First_Dest_Hole_24 : MonoBehaviour
 
         yield return new WaitForSeconds(5f);
         gm.youWon_Particle_System.enableEmission = false;
-        StopCoroutine("ActivateYouWonPanel");
 
     }
 }

@@ -90,7 +90,6 @@ public class Second_Dest_Hole_24 : MonoBehaviour
 
         yield return new WaitForSeconds(5f);
         gm.youWon_Particle_System.enableEmission = false;
-        StopCoroutine("ActivateYouWonPanel");
 
     }
 }

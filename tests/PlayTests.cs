@@ -48,6 +48,12 @@ public class PlayTests : GameTest
         Assert.Equal("Clapping", hole.clip.name);
         Assert.True(gm.youWon_Particle_System.enableEmission);
         Assert.Contains("won: You won in 2 Secs in this try.\nlevel: 0, highest unlocked: 1", Run("show"));
+
+        // Won again 5 to 7 s after the first win: the first win's panel routine must not stop this one.
+        Run("wait 1.8", "click RePlayThecurrentLevel");
+        Assert.False(gm.youWonPanel.activeSelf);
+        Run("wait 4.5");
+        Assert.True(gm.youWonPanel.activeSelf);
         Run("wait 5");
         Assert.False(gm.youWon_Particle_System.enableEmission);
     }
