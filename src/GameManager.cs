@@ -894,6 +894,13 @@ public class GameManager : MonoBehaviour {
 			player.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 			player.GetComponent<Player> ().enabled = true;
 			player.transform.localScale = new Vector3 (0.15f, 0.15f, 0.15f);
+			player.GetComponent<SphereCollider> ().isTrigger = false;
+		}
+		if (currentLevel == 24) {
+			levels_0_to_100 [24].GetComponent<Level_24> ().ResetAnotherPlayer ();
+		}
+		if (currentLevel == 33) {
+			levels_0_to_100 [33].GetComponent<Level_33> ().ResetAnotherPlayer ();
 		}
 		//Deactivating hidden 5 balls//
 		//

@@ -78,6 +78,13 @@ public class PlayTests : GameTest
 
         Assert.True(gm.youWonPanel.activeSelf);
         Assert.Equal(25, saved.maxWonLevelNum);
+
+        // Replay puts the second ball back and clears both holes, so it does not fall to a loss.
+        Run("tilt 0 0 0", "click RePlayThecurrentLevel", "wait 8");
+        Assert.False(gm.youLostPanel.activeSelf);
+        Assert.False(GameObject.Find("First_Dest_Hole").GetComponent<First_Dest_Hole_24>().first_Dest_Hole_Won);
+        Assert.False(GameObject.Find("Second_Dest_Hole").GetComponent<Second_Dest_Hole_24>().second_Dest_Hole_Won);
+        AssertNear(new Vector3(-0.5f, 0.124f, 0.5f), gm.players[1].transform.position);
     }
 
     [Fact]
