@@ -21,6 +21,8 @@ public class Destroyer : MonoBehaviour
         {
             // Raising the z scale to 0.4 makes the hazard stick up for 5 seconds.
             transform.localScale = new Vector3(9.54f, 9.54f, 0.4f);
+            // A touch while raised starts the 5 seconds again.
+            StopCoroutine("ScaleToOriginal");
             StartCoroutine("ScaleToOriginal");
         }
     }

@@ -67,9 +67,11 @@ public class Fan : MonoBehaviour
                 other.gameObject.GetComponent<Rigidbody>().AddForce(Vector3.back * reflectingIntensity);
             }
 
-            // Play restarts the clip on every step while inside, so it may keep restarting instead
-            // of finishing.
-            ads.Play();
+            // Play only when the clip has finished, so it plays through while the ball stays inside.
+            if (!ads.isPlaying)
+            {
+                ads.Play();
+            }
         }
     }
 }

@@ -724,6 +724,8 @@ public class GameManager : MonoBehaviour {
 			}
 			playerDropped = false;
 			playerWon = false;
+			//Every ball is held still behind the main menu, as on start
+			keepPlayerFixed = true;
 			players [0].GetComponent<SphereCollider> ().isTrigger = false;
 			toControllEscape = 0;
 			gamePlayFunctionsPanel.SetActive (false);
@@ -1147,13 +1149,13 @@ public class GameManager : MonoBehaviour {
 		//Giving message//
 		toastMessageText.text = message;
 
-		// Kept in a field that DeactivateToastMessage reads after its wait; a newer toast changes
-		// the wait of earlier ones still pending, and the first to finish hides the newest
-		// message.
+		// Kept in a field that DeactivateToastMessage reads after its wait; an earlier toast's
+		// wait still pending is stopped, so the newest message stays for its own time.
 		toastMessageDeactivateTime = toastMessageDeactivate_Time;
 
 		//Running corutine to deactivate toast Message//
-		StartCoroutine (DeactivateToastMessage ());
+		StopCoroutine ("DeactivateToastMessage");
+		StartCoroutine ("DeactivateToastMessage");
 	}
 
 	IEnumerator DeactivateToastMessage () {

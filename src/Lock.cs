@@ -34,9 +34,9 @@ public class Lock : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Gates move only while triggerd is set, and OnTriggerExit clears it. If the player leaves
-        // early, the gates stop partway.
-        if (!special_Case && triggerd)
+        // Gates move while the lock shows its unlocked sprite, so they go on after the player
+        // leaves; Lock_Unlock_Management's reset shows the locked sprite again.
+        if (!special_Case && sp.sprite == unlocked_Sprite)
         {
 
             // Vector3.zero means "no target", so a gate whose target is the origin never moves.
@@ -60,6 +60,10 @@ public class Lock : MonoBehaviour
             {
                 gate_1.transform.position = Vector3.Lerp(gate_1.transform.position, gate_1_NewPosition, lerpSpeed);
             }
+        }
+        else if (special_Case && special_Case_Level_Num == 37 && sp.sprite == unlocked_Sprite)
+        {
+            special_Case_GameObject.transform.position = Vector3.Lerp(special_Case_GameObject.transform.position, special_Case_GameObject_NewPosition, lerpSpeed);
         }
     }
     private void OnTriggerEnter(Collider other)
@@ -94,8 +98,8 @@ public class Lock : MonoBehaviour
                     
                     else if (special_Case_Level_Num == 37)
                     {
-                        // This is one Lerp step per entry, not a slide. With 0.1, the object moves
-                        // a tenth of the remaining distance.
+                        // The first Lerp step; Update goes on sliding the object while the lock
+                        // shows unlocked.
                         special_Case_GameObject.transform.position = Vector3.Lerp(special_Case_GameObject.transform.position, special_Case_GameObject_NewPosition, lerpSpeed);
                     }
                     

@@ -101,14 +101,14 @@ public class LevelPieceTests : GameTest
         Assert.NotEqual(Quaternion.identity.ToString(), locks.L_31_RotatingWalls.transform.rotation.ToString());
 
         Run("tilt 1 0 0", "wait 3");
-        Assert.True(locks.L_11_Gate.transform.position.z > gate.z);
-        Assert.True(locks.L_37_Gate.transform.position.z > gate37.z);
+        AssertNear(new Vector3(1.2f, 0.124f, 1.2f), locks.L_11_Gate.transform.position);
+        AssertNear(new Vector3(1.2f, 0.124f, 1.2f), locks.L_37_Gate.transform.position);
         Assert.True(locks.L_17_Rotator.GetComponent<AutoRotation>().enabled);
         Assert.False(locks.L_31_RotatingWalls.GetComponent<AutoRotation>().enabled);
         Assert.False(locks.L_52_Laser_TriggerCube.activeSelf || locks.L_73_Laser_TriggerCube.activeSelf || locks.L_92_Laser_TriggerCube.activeSelf);
         Assert.All(locks.lockIcon_Locks.Take(7), l => Assert.Equal("Lock_Unlocked", l.GetComponent<SpriteRenderer>().sprite.name));
 
-        Run("click RePlayThecurrentLevel");
+        Run("click RePlayThecurrentLevel", "wait 0.5");
         Assert.Equal(gate, locks.L_11_Gate.transform.position);
         Assert.Equal(gate37, locks.L_37_Gate.transform.position);
         Assert.False(locks.L_17_Rotator.GetComponent<AutoRotation>().enabled);

@@ -85,6 +85,10 @@ public class PlayTests : GameTest
         Assert.False(GameObject.Find("First_Dest_Hole").GetComponent<First_Dest_Hole_24>().first_Dest_Hole_Won);
         Assert.False(GameObject.Find("Second_Dest_Hole").GetComponent<Second_Dest_Hole_24>().second_Dest_Hole_Won);
         AssertNear(new Vector3(-0.5f, 0.124f, 0.5f), gm.players[1].transform.position);
+
+        // Home holds the balls still behind the main menu, so a tilt there drops none.
+        Run("click Home", "tilt -1 0 -1", "wait 8");
+        Assert.False(gm.youLostPanel.activeSelf);
     }
 
     [Fact]
