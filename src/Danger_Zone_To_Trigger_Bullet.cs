@@ -47,7 +47,7 @@ public class Danger_Zone_To_Trigger_Bullet : MonoBehaviour
         // the shot.
         yield return new WaitForSeconds(2 + waitTimeForBullet);
         // Slows time to 0.2 at the moment of firing; the arguments are passed to GameManager.
-        gm.MakeTimeScaleSlowForThreeSeconds(0.2f, 3);
+        gm.MakeTimeScaleSlowForSpecificTime(0.2f, 3);
         DangerZone_BulletShooter.GetComponent<DangerZone_Bullet_Shooter>().FireNow();
         yield return new WaitForSeconds(1);
         GetComponent<AudioSource>().Stop();

@@ -53,10 +53,10 @@ public class Destination_Hole : MonoBehaviour
 
                 gm.DestroyTNT();
 
-                foreach(GameObject x in gm.allFloors)
+                foreach(GameObject floor in gm.allFloors)
                 {
                     // Floors become triggers so the ball can drop through into the hole.
-                    x.GetComponent<BoxCollider>().isTrigger = true;
+                    floor.GetComponent<BoxCollider>().isTrigger = true;
                 }
 
             // Progress only advances when the highest unlocked level is won, so replaying an older

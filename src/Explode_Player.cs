@@ -35,7 +35,7 @@ public class Explode_Player : MonoBehaviour
                 // object's inactive target but runs here regardless.
                 StartCoroutine(PlayerReactivate());
 
-                gm.MakeTimeScaleSlowForThreeSeconds(0.3f,2);
+                gm.MakeTimeScaleSlowForSpecificTime(0.3f,2);
 
                 // Trigger collider stops the ball colliding while it is hidden.
                 other.GetComponent<SphereCollider>().isTrigger = true;

@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour {
 
 		Controll_The_Leveles_byUpdate();
 
-		PlayerNewLifeViewerFollowPlayer_byUpdat ();
+		PlayerNewLifeViewerFollowPlayer_byUpdate ();
 
 		No_Of_PlayerLeftText_by_Update (noOfPlayerLeftText);
 
@@ -355,8 +355,8 @@ public class GameManager : MonoBehaviour {
 		playerDropped = false;
 		playerWon = false;
 		players [0].GetComponent<SphereCollider> ().isTrigger = false;//Player
-		foreach (GameObject floors in allFloors) {
-			floors.GetComponent<BoxCollider> ().isTrigger = false;//floors
+		foreach (GameObject floor in allFloors) {
+			floor.GetComponent<BoxCollider> ().isTrigger = false;//floors
 		}
 
 		//Here we are setting player new starting position//
@@ -568,8 +568,8 @@ public class GameManager : MonoBehaviour {
 			horizontal_RightWrong.GetComponent<Image>().sprite = rightMark_ForDeviceOrientation;
 		}
 
-		foreach(Image vertical_WrongWrong in verticalRightWrongImage){
-			vertical_WrongWrong.GetComponent<Image>().sprite = wrongMark_ForDeviceOrientation;
+		foreach(Image vertical_RightWrong in verticalRightWrongImage){
+			vertical_RightWrong.GetComponent<Image>().sprite = wrongMark_ForDeviceOrientation;
 		}
 	}
 
@@ -581,8 +581,8 @@ public class GameManager : MonoBehaviour {
 		foreach(Image horizontal_RightWrong in horizontalRightWrongImage){
 			horizontal_RightWrong.GetComponent<Image>().sprite = wrongMark_ForDeviceOrientation;
 		}
-		foreach(Image vertical_WrongWrong in verticalRightWrongImage){
-			vertical_WrongWrong.GetComponent<Image>().sprite = rightMark_ForDeviceOrientation;
+		foreach(Image vertical_RightWrong in verticalRightWrongImage){
+			vertical_RightWrong.GetComponent<Image>().sprite = rightMark_ForDeviceOrientation;
 		}
 	}
 
@@ -681,8 +681,8 @@ public class GameManager : MonoBehaviour {
 		playerDropped = false;
 		playerWon = false;
 		players [0].GetComponent<SphereCollider> ().isTrigger = false;//Player
-		foreach (GameObject floors in allFloors) {
-			floors.GetComponent<BoxCollider> ().isTrigger = false;//floors
+		foreach (GameObject floor in allFloors) {
+			floor.GetComponent<BoxCollider> ().isTrigger = false;//floors
 		}
 		textureControlling.changeAll_RandomTextures ();
 		Deactivate_And_Reset_Somethings ();
@@ -719,8 +719,8 @@ public class GameManager : MonoBehaviour {
 			GamePlaySece.SetActive (false);
 			MainMenu.SetActive (true);
 			Camera_Mode_Change_Button.SetActive (false);
-			foreach (GameObject floors in allFloors) {
-				floors.GetComponent<BoxCollider> ().isTrigger = false;//floors
+			foreach (GameObject floor in allFloors) {
+				floor.GetComponent<BoxCollider> ().isTrigger = false;//floors
 			}
 			playerDropped = false;
 			playerWon = false;
@@ -763,8 +763,8 @@ public class GameManager : MonoBehaviour {
 		playerDropped = false;
 		playerWon = false;
 		players [0].GetComponent<SphereCollider> ().isTrigger = false;//Player
-		foreach (GameObject floors in allFloors) {
-			floors.GetComponent<BoxCollider> ().isTrigger = false;//floors
+		foreach (GameObject floor in allFloors) {
+			floor.GetComponent<BoxCollider> ().isTrigger = false;//floors
 		}
 
 		#region  /// To make all balls normal ////
@@ -822,8 +822,8 @@ public class GameManager : MonoBehaviour {
 		playerDropped = false;
 		playerWon = false;
 		players [0].GetComponent<SphereCollider> ().isTrigger = false;//Player
-		foreach (GameObject floors in allFloors) {
-			floors.GetComponent<BoxCollider> ().isTrigger = false;//floors
+		foreach (GameObject floor in allFloors) {
+			floor.GetComponent<BoxCollider> ().isTrigger = false;//floors
 		}
 		textureControlling.changeAll_RandomTextures ();
 		Deactivate_And_Reset_Somethings ();
@@ -923,10 +923,10 @@ public class GameManager : MonoBehaviour {
 		Application.OpenURL ("https://plus.google.com/u/1/000000000000000000000");
 	}
 	public void FeeedbackEmail () {
-		string createEmailSubject = "feedback@mail.example";
+		string createEmailAddress = "feedback@mail.example";
 		string createEmailSubjectEscape = MyEscapeURL("FEEDBACK/SUGGESTION");
 		string createEmailBody =  MyEscapeURL("Please Enter your message here" + "\n\n\n\n" + "*********" + "\n\n" + "Please Don't Modify This" + "\n\n" + "Model: " + SystemInfo.deviceModel + "\n\n" + "OS: " + SystemInfo.operatingSystem + "\n\n" + "*********");
-		Application.OpenURL("mailto:" + createEmailSubject + "?subject=" + createEmailSubjectEscape + "&body=" + createEmailBody);
+		Application.OpenURL("mailto:" + createEmailAddress + "?subject=" + createEmailSubjectEscape + "&body=" + createEmailBody);
 	}
 
 	string MyEscapeURL(string url)
@@ -968,7 +968,7 @@ public class GameManager : MonoBehaviour {
 			//
 			playerNewLifeViewer.SetActive(true);
 			// While set, the halo is moved onto the ball and pulsed every frame by
-			// PlayerNewLifeViewerFollowPlayer_byUpdat.
+			// PlayerNewLifeViewerFollowPlayer_byUpdate.
 			playerNewLifeViewerFollower = true;
 
 			//Activate Players[0]
@@ -1014,14 +1014,14 @@ public class GameManager : MonoBehaviour {
 		// The flag stays true for only 0.2 s around the start of the rewarded ad, so a reward is
 		// only counted in that window.
 		increaseEarnedBalls = true;
-		StartCoroutine (MakeincreaseEarnedBallsFalls ());
+		StartCoroutine (MakeIncreaseEarnedBallsFalse ());
 		unityAds_byMe.ShowAd("rewardedVideoZone");
 		StopCoroutine (ShowVideoAd ());
 	}
-	IEnumerator MakeincreaseEarnedBallsFalls () {
+	IEnumerator MakeIncreaseEarnedBallsFalse () {
 		yield return new WaitForSeconds (0.2f);
 		increaseEarnedBalls = false;
-		StopCoroutine (MakeincreaseEarnedBallsFalls ());
+		StopCoroutine (MakeIncreaseEarnedBallsFalse ());
 	}
 
 	public void ShowDefaultInterStitialAds () {
@@ -1064,7 +1064,7 @@ public class GameManager : MonoBehaviour {
 
 	}
 
-	public void PlayerNewLifeViewerFollowPlayer_byUpdat () {
+	public void PlayerNewLifeViewerFollowPlayer_byUpdate () {
 		if (playerNewLifeViewerFollower == true) {
 
 			//Making playerNewLifeViewer visible on player's position
@@ -1100,7 +1100,7 @@ public class GameManager : MonoBehaviour {
 	/// <param name="SpecificTimeScale">Specific slower time scale</param>
 	/// <param name="waitTimeHereToMakeTimeNormal">Time at which you want to make things normal with specified time scale of first parameter here</param>
 	public float waitTimeToMakeTimeNormal = 0.5f;
-	public void MakeTimeScaleSlowForThreeSeconds (float SpecificTimeScale,float waitTimeHereToMakeTimeNormal) {
+	public void MakeTimeScaleSlowForSpecificTime (float SpecificTimeScale,float waitTimeHereToMakeTimeNormal) {
 
 		//Passing parameter here to be used later somewhere---
 		//-----
