@@ -24,7 +24,7 @@ public class Color_Picker : MonoBehaviour
         b = blueColorValueSlider.value / 255;
 
 
-        (selectColorButton_forLiveUpdate.GetComponent<Image>()).color = new Color(r, g, b);
+        selectColorButton_forLiveUpdate.GetComponent<Image>().color = new Color(r, g, b);
         rusultantColor = new Color(r, g, b);
     }
 }

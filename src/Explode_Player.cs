@@ -44,8 +44,8 @@ public class Explode_Player : MonoBehaviour
                 gm.playerDropped = true;
 
                 // The explosion spawns 0.5 above the ball with a random yaw for variety.
-                Vector3 temp = new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z);
-                Instantiate(player_Explosion, temp, Quaternion.Euler(0, Random.Range(0, 180), 0));
+                Vector3 explosionPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z);
+                Instantiate(player_Explosion, explosionPosition, Quaternion.Euler(0, Random.Range(0, 180), 0));
 
                 gm.ShakeCamera();
 

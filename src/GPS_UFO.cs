@@ -43,7 +43,7 @@ public class GPS_UFO : MonoBehaviour
 
         // sin(3t) spans -1 to 1. Clamping to 0..0.6 hides the area for half of each cycle of about
         // 2.1 s and pulses it up to 60% opacity.
-        float alpha = Mathf.Sin(Time.time * 3) * 1.0f;
+        float alpha = Mathf.Sin(Time.time * 3);
         alpha = Mathf.Clamp(alpha, 0, 0.6f);
         sp.color = new Color(0, 1, 0, alpha);
     }

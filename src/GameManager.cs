@@ -255,7 +255,7 @@ public class GameManager : MonoBehaviour {
 		// cannot roll away; constraints are reset to None, so rotation stays free.
 		if (keepPlayerFixed == true) {
 			foreach (GameObject player in players) {
-				player.GetComponent<Rigidbody> ().velocity = new Vector3 (0f, 0f, 0f);
+				player.GetComponent<Rigidbody> ().velocity = Vector3.zero;
 				player.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 			}
 		}
@@ -565,11 +565,11 @@ public class GameManager : MonoBehaviour {
 	public void Horizontal_Play_Mode () {
 		savingGameData.playModeHorizontal = true;
 		foreach(Image horizontal_RightWrong in horizontalRightWrongImage){
-			horizontal_RightWrong.GetComponent<Image>().sprite = rightMark_ForDeviceOrientation;
+			horizontal_RightWrong.sprite = rightMark_ForDeviceOrientation;
 		}
 
 		foreach(Image vertical_RightWrong in verticalRightWrongImage){
-			vertical_RightWrong.GetComponent<Image>().sprite = wrongMark_ForDeviceOrientation;
+			vertical_RightWrong.sprite = wrongMark_ForDeviceOrientation;
 		}
 	}
 
@@ -579,10 +579,10 @@ public class GameManager : MonoBehaviour {
 	public void Vertical_Play_Mode () {
 		savingGameData.playModeHorizontal = false;
 		foreach(Image horizontal_RightWrong in horizontalRightWrongImage){
-			horizontal_RightWrong.GetComponent<Image>().sprite = wrongMark_ForDeviceOrientation;
+			horizontal_RightWrong.sprite = wrongMark_ForDeviceOrientation;
 		}
 		foreach(Image vertical_RightWrong in verticalRightWrongImage){
-			vertical_RightWrong.GetComponent<Image>().sprite = rightMark_ForDeviceOrientation;
+			vertical_RightWrong.sprite = rightMark_ForDeviceOrientation;
 		}
 	}
 
@@ -1193,10 +1193,8 @@ public class GameManager : MonoBehaviour {
 		screenSpaceBackground.SetActive(true);
 		// The int overload of Random.Range excludes its upper bound, so every index is valid; an
 		// empty sprite array gives index 0 and throws.
-		int randomness=UnityEngine.Random.Range(0,sprite_For_Screen_Space_Bg.Length);
-
 		//Adding texture randomly//
-		screenSpaceBgSprite.sprite = sprite_For_Screen_Space_Bg[randomness];
+		screenSpaceBgSprite.sprite = sprite_For_Screen_Space_Bg[Random.Range(0,sprite_For_Screen_Space_Bg.Length)];
 	}
 
 	Image screenSpaceBgSprite;

@@ -20,15 +20,15 @@ public class Practice : MonoBehaviour
     void Update()
     {
         // Casting to long truncates, so 1.9 counts as 1; the trail shows once speed reaches
-        // playerMoveSpeed / 40, also truncated.
+        // playerMoveSpeed / 40, an integer division that truncates too.
         speed = (long)rb.velocity.magnitude;
 
-        if(speed >= (long)(sv.playerMoveSpeed / 40))
+        if(speed >= sv.playerMoveSpeed / 40)
         {
             tr.enabled = true;
         }
 
-        if (speed < (long)(sv.playerMoveSpeed / 40))
+        if (speed < sv.playerMoveSpeed / 40)
         {
             tr.enabled = false;
         }
