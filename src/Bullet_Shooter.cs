@@ -1,4 +1,4 @@
-    using UnityEngine;
+using UnityEngine;
 using System.Collections;
 
 public class Bullet_Shooter : MonoBehaviour

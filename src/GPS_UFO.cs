@@ -11,7 +11,7 @@ public class GPS_UFO : MonoBehaviour
     public AudioClip GPS_UFO_Audio;
 
     private GameManager gm;
-    private bool cath_Player_Now;
+    private bool catch_Player_Now;
     private Vector3 abovePlayerPos;
     private Vector3 justLittleUpPos;
     private SpriteRenderer sp;
@@ -23,7 +23,7 @@ public class GPS_UFO : MonoBehaviour
     {
         gm = gameManager.GetComponent<GameManager>();
         player = gm.players[0];
-        StartCoroutine("CathPlayerNow");
+        StartCoroutine("CatchPlayerNow");
         // This is captured once on enable, so the rise always goes to height 0.7 above the spawn
         // point.
         justLittleUpPos = new Vector3(transform.position.x, 0.7f, transform.position.z);
@@ -38,7 +38,7 @@ public class GPS_UFO : MonoBehaviour
     {
         abovePlayerPos = new Vector3(player.transform.position.x,0.22f, player.transform.position.z);
 
-        if (cath_Player_Now)
+        if (catch_Player_Now)
         { transform.position = Vector3.Lerp(transform.position, abovePlayerPos, SpeedOfMovement * Time.deltaTime); }
 
         // sin(3t) spans -1 to 1. Clamping to 0..0.6 hides the area for half of each cycle of about
@@ -69,7 +69,7 @@ public class GPS_UFO : MonoBehaviour
             }
         }
     }
-    private IEnumerator CathPlayerNow()
+    private IEnumerator CatchPlayerNow()
     {
         while (true)
         {
@@ -77,8 +77,8 @@ public class GPS_UFO : MonoBehaviour
             yield return new WaitForSeconds(2f);
             transform.position = justLittleUpPos;
             yield return new WaitForSeconds(1f);
-            cath_Player_Now = true;
-            StopCoroutine("CathPlayerNow");
+            catch_Player_Now = true;
+            StopCoroutine("CatchPlayerNow");
         }
     }
     private IEnumerator StopAudioPlaying () 

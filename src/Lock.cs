@@ -22,7 +22,7 @@ public class Lock : MonoBehaviour
     public int special_Case_Level_Num;
 
     public float lerpSpeed = 0.1f;
-    bool triggerd;
+    bool triggered;
 
     SpriteRenderer sp;
     // Start is called before the first frame update
@@ -80,10 +80,10 @@ public class Lock : MonoBehaviour
 
            
 
-            // Exit clears triggerd, so entering again repeats the special case.
-            if (!triggerd)
+            // Exit clears triggered, so entering again repeats the special case.
+            if (!triggered)
             {
-                triggerd = true;
+                triggered = true;
                 if (special_Case)
                 {
                     if (special_Case_Level_Num == 17)
@@ -126,7 +126,7 @@ public class Lock : MonoBehaviour
     {
         if(other.tag == "Player")
         {
-            triggerd = false;
+            triggered = false;
         }
     }
 

@@ -109,7 +109,7 @@ public class Lock_Unlock_Management : MonoBehaviour
     }
 
     /// <summary>
-    /// Gates and icons snap back at once; nothing here lerps. The triggerd flag on each Lock is not
+    /// Gates and icons snap back at once; nothing here lerps. The triggered flag on each Lock is not
     /// touched.
     /// </summary>
     public void Reset_Locks_Sprites()

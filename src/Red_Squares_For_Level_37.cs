@@ -11,7 +11,7 @@ public class Red_Squares_For_Level_37 : MonoBehaviour
     private AudioSource ads = null;
     public GameObject gate_1, gate_2, gate_3;
     public Vector3 gate_1_NewPosition, gate_2_NewPosition, gate_3_NewPosition, special_Case_GameObject_NewPosition;
-    private bool triggerd;
+    private bool triggered;
     public float lerpSpeed = 0.1f;
     // Start is called before the first frame update
     void Start()
@@ -24,7 +24,7 @@ public class Red_Squares_For_Level_37 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (triggerd)
+        if (triggered)
         {
             // A zero new position marks an unused gate; gates are filled in order.
             if (!gate_1_NewPosition.Equals(Vector3.zero) && !gate_2_NewPosition.Equals(Vector3.zero) && !gate_3_NewPosition.Equals(Vector3.zero))
@@ -51,7 +51,7 @@ public class Red_Squares_For_Level_37 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            triggerd = true;
+            triggered = true;
             ads.Play();
             sp.color = new Color(0f, 0f, 1f);
             Lock_Of_This_Level.GetComponent<SpriteRenderer>().sprite = lockedSprite;
@@ -64,7 +64,7 @@ public class Red_Squares_For_Level_37 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            triggerd = false;
+            triggered = false;
             sp.color = new Color(1f, 1f, 1f);
         }
     }
