@@ -298,21 +298,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame of realStep seconds: Start, Update, coroutines, then physics.</summary>
+        /// <summary>One frame of realStep seconds: Start, Update, coroutines, Start of new behaviours, then physics.</summary>
         public static void Frame(float realStep)
         {
             frameCount++;
             Time.Advance(realStep);
-            List<MonoBehaviour> running = objects.ToList().Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).ToList();
-            foreach (MonoBehaviour b in running.Where(b => !b.started).ToList())
-            {
-                if (Runs(b))
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
-            }
+            List<MonoBehaviour> running = Behaviours();
+            StartNew(running);
             foreach (MonoBehaviour b in running)
             {
                 if (b.started && Runs(b))
@@ -327,8 +319,29 @@ namespace UnityEngine
                     Step(c);
                 }
             }
+            StartNew(Behaviours());
             Physics.Step(Time.deltaTime);
             Input.EndFrame();
+        }
+
+        /// <summary>The behaviours of the active objects.</summary>
+        static List<MonoBehaviour> Behaviours()
+        {
+            return objects.ToList().Where(o => o.activeInHierarchy)
+                .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).ToList();
+        }
+
+        /// <summary>Start for each behaviour that runs and has not started, so none meets physics unstarted.</summary>
+        static void StartNew(List<MonoBehaviour> behaviours)
+        {
+            foreach (MonoBehaviour b in behaviours.Where(b => !b.started).ToList())
+            {
+                if (Runs(b))
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
+            }
         }
 
         static bool Runs(MonoBehaviour b)

@@ -140,6 +140,14 @@ public class PlayTests : GameTest
 
         WaitUntil(() => gm.youLostPanel.activeSelf);
         Assert.False(ball.activeSelf);
+
+        // A ball stopped at the muzzle is exploded by the next shot, which is made inside it.
+        Run("click RePlayThecurrentLevel");
+        ball.transform.position = new Vector3(-0.5f, 0.124f, 0.78f);
+        WaitUntil(() => gm.playerDropped);
+        Assert.False(ball.activeSelf);
+        AssertNear(new Vector3(-0.5f, 0.124f, 0.78f), gm.playerCurrentPosition);
+        WaitUntil(() => gm.youLostPanel.activeSelf);
     }
 
     [Fact]
